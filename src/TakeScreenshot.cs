@@ -1,0 +1,27 @@
+using System.IO;
+using UnityEngine;
+
+public class TakeScreenshot : MonoBehaviour
+{
+	private int screenshotCount;
+
+	private void Update()
+	{
+		if (Input.GetKeyDown("f9"))
+		{
+			string text;
+			// Counts up to the first file name not yet taken, so earlier screenshots are never
+			// overwritten.
+			for (;;)
+			{
+				this.screenshotCount++;
+				text = "screenshot" + this.screenshotCount + ".png";
+				if (!File.Exists(text))
+				{
+					break;
+				}
+			}
+			Application.CaptureScreenshot(text);
+		}
+	}
+}
