@@ -26,7 +26,7 @@ namespace UnityEngine
 
 		internal static int loading = -1;
 
-		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+		static HashSet<(BoxCollider, BoxCollider)> touching = new HashSet<(BoxCollider, BoxCollider)>();
 
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
@@ -120,7 +120,7 @@ namespace UnityEngine
 				body.transform.position += body.velocity * Time.deltaTime;
 			}
 			List<BoxCollider> colliders = Live<BoxCollider>();
-			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
+			HashSet<(BoxCollider, BoxCollider)> now = new HashSet<(BoxCollider, BoxCollider)>();
 			for (int i = 0; i < colliders.Count; i++)
 			{
 				for (int j = i + 1; j < colliders.Count; j++)
@@ -134,6 +134,8 @@ namespace UnityEngine
 					}
 				}
 			}
+			// A trigger may have moved either one away: only what still overlaps stays touching.
+			now.RemoveWhere(pair => !Overlap(pair.Item1, pair.Item2));
 			touching = now;
 			foreach (GameObject gameObject in destroying)
 			{
