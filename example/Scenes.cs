@@ -25,7 +25,7 @@ public static class Scenes
 		camera.AddComponent<Camera>();
 		camera.AddComponent<TakeScreenshot>();
 		camera.AddComponent<CameraSwapping>();
-		new GameObject("Main").AddComponent<Main>();
+		new GameObject("Main").AddComponent<Main>().URL_RATE = "https://example.com/rate";
 		GUIManager gui = new GameObject("GUIManager").AddComponent<GUIManager>();
 		foreach (FieldInfo field in typeof(GUIManager).GetFields())
 		{

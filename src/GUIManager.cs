@@ -89,10 +89,10 @@ public class GUIManager : MonoBehaviour {
 		GUI_Settings_FXOFF.pixelInset = new Rect(GUI_Settings_FXON.pixelInset);
 		GUI_Settings_Instruc = new Rect(Screen.width * 150.0f/dw, Screen.height * 325.0f/dh,
 										Screen.width * 340.0f/dw, Screen.height * 70.0f/dh);
-		// These scale both axes by dh (960), not dw, so the Back button sits relatively further
-		// left on wide screens.
-		GUI_Settings_Back = new Rect(Screen.width * 380.0f/dh, Screen.height * 220.0f/dh,
-										 Screen.width * 210.0f/dh,Screen.height * 70.0f/dh);
+		GUI_Settings_Back = new Rect(Screen.width * 380.0f/dw, Screen.height * 220.0f/dh,
+										 Screen.width * 210.0f/dw,Screen.height * 70.0f/dh);
+		GUI_Settings_Rate = new Rect(Screen.width * 150.0f/dw, Screen.height * 220.0f/dh,
+										 Screen.width * 210.0f/dw,Screen.height * 70.0f/dh);
 		
 		float dim = 0.125f;
 		// The coin icon is square, sized from screen height (12.5%), and pinned to the top-left
@@ -162,7 +162,11 @@ public class GUIManager : MonoBehaviour {
 			GUI_MainMenu.enabled = 		true;
 		}else if(Main.Instance.mainstate == Main.MainStates.SETTINGS){
 			GUI_Settings.enabled = 	true;
-			// The FX on/off textures are never re-enabled here, so only the music toggle shows.
+			if(Preferences.Instance.fxEnabled){
+				GUI_Settings_FXON.enabled = 	true;
+			}else{
+				GUI_Settings_FXOFF.enabled = 	true;
+			}
 			if(Preferences.Instance.musicEnabled){
 				GUI_Settings_MUSICON.enabled = 	true;
 			}else{

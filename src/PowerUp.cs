@@ -21,7 +21,7 @@ public class PowerUp : MonoBehaviour
 
 	private void Update()
 	{
-		if (LevelManager.Instance.levelstate == LevelManager.LevelStates.GAME)
+		if (LevelManager.Instance.levelstate == LevelManager.LevelStates.GAME && this.isActive)
 		{
 			// Past z -13 it is behind the camera and goes back to the pool.
 			if (base.transform.position.z < -13f)

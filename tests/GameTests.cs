@@ -267,4 +267,37 @@ public class GameTests : InFolder
 		Engine.Frame();
 		Assert.Equal(new Vector3(0f, -3f, 265f), road.position);
 	}
+
+	[Fact]
+	public void SettingsShowTheSoundToggleItsState()
+	{
+		Engine.Load(1);
+		Tap(Gui.GUI_MainMenu_Settings);
+		Assert.True(Gui.GUI_Settings_FXON.enabled && !Gui.GUI_Settings_FXOFF.enabled);
+		Engine.Tap(420f, 465f);
+		Engine.Frame();
+		Assert.True(Gui.GUI_Settings_FXOFF.enabled && !Gui.GUI_Settings_FXON.enabled);
+	}
+
+	[Fact]
+	public void SettingsBackAndRateAnswerOnTheirPlaces()
+	{
+		Engine.Load(1);
+		Tap(Gui.GUI_MainMenu_Settings);
+		Engine.Tap(255f, 255f);
+		Engine.Frame();
+		Assert.Contains("opened " + Main.Instance.URL_RATE, Engine.Records);
+		Assert.Equal(Main.MainStates.SETTINGS, Main.Instance.mainstate);
+		Engine.Tap(450f, 250f);
+		Engine.Frame();
+		Assert.Equal(Main.MainStates.MENU, Main.Instance.mainstate);
+	}
+
+	[Fact]
+	public void PickupsNotActivatedStayParkedOffTheRoad()
+	{
+		StartRound();
+		Frames(90);
+		Assert.All(Live<PowerUp>(), powerUp => Assert.Equal(new Vector3(0f, 0f, 120f), powerUp.transform.position));
+	}
 }
