@@ -154,8 +154,10 @@ public class LevelManager : MonoBehaviour {
 				}else if(!overClock && Player.Instance.CheckTime <= 3.0f){
 					overClock = true;
 					randomarray = Random.Range(0,callArray.Length);
-					i = Random.Range(0,callArray[randomarray].addcall_position.Length);
-					CallClockOn(new Vector3(callArray[randomarray].addcall_position[i], 0.0f, spawndistance));
+					if(callArray[randomarray].addcall_position.Length > 0){
+						i = Random.Range(0,callArray[randomarray].addcall_position.Length);
+						CallClockOn(new Vector3(callArray[randomarray].addcall_position[i], 0.0f, spawndistance));
+					}
 				}else if(Player.Instance.CheckTime > 3.0f){
 					overClock = false;
 				}

@@ -168,6 +168,10 @@ public class GameTests : InFolder
 		Assert.All(cars, car => Assert.InRange(car.transform.position.z, 19.8f, 20f));
 		Frames(50);
 		Assert.All(cars, car => Assert.InRange(car.transform.position.z, 14f, 16f));
+		LevelManager.Instance.callArray = new CallArray[] { new CallArray { enemy_position = new float[] { 0f }, addcall_position = new float[0] } };
+		Player.Instance.CheckTime = 3f;
+		Engine.Frame();
+		Assert.Equal(3f - Time.deltaTime, Player.Instance.CheckTime, 3);
 	}
 
 	[Fact]
