@@ -40,37 +40,37 @@ public class Preferences : MonoBehaviour
 		// All keys must exist; if any is missing, defaults overwrite every stored value.
 		if (this.CheckConfigs())
 		{
-			this.fxEnabled = (PlayerPrefs.GetInt("fxenabled") == 1);
-			this.musicEnabled = (PlayerPrefs.GetInt("musicenabled") == 1);
+			this.fxEnabled = (PlayerPrefs.GetInt(Preferences.fxkey) == 1);
+			this.musicEnabled = (PlayerPrefs.GetInt(Preferences.musickey) == 1);
 			for (int i = 0; i < this.score.Length; i++)
 			{
-				this.score[i] = PlayerPrefs.GetInt("score_" + i);
+				this.score[i] = PlayerPrefs.GetInt(Preferences.scorekey + i);
 			}
 		}
 		else
 		{
 			this.fxEnabled = true;
-			PlayerPrefs.SetInt("fxenabled", 1);
+			PlayerPrefs.SetInt(Preferences.fxkey, 1);
 			this.musicEnabled = true;
-			PlayerPrefs.SetInt("musicenabled", 1);
+			PlayerPrefs.SetInt(Preferences.musickey, 1);
 			for (int i = 0; i < this.score.Length; i++)
 			{
 				// On first run this stores the array's zeros as the initial scores.
-				PlayerPrefs.SetInt("score_" + i, this.score[i]);
+				PlayerPrefs.SetInt(Preferences.scorekey + i, this.score[i]);
 			}
 		}
 	}
 
 	public bool CheckConfigs()
 	{
-		bool hasFx = PlayerPrefs.HasKey("fxenabled");
-		bool hasMusic = PlayerPrefs.HasKey("musicenabled");
+		bool hasFx = PlayerPrefs.HasKey(Preferences.fxkey);
+		bool hasMusic = PlayerPrefs.HasKey(Preferences.musickey);
 		int index = 0;
 		bool hasScores = true;
 		// Stops at the first missing score key.
 		while (index < this.score.Length && hasScores != false)
 		{
-			if (!PlayerPrefs.HasKey("score_" + index))
+			if (!PlayerPrefs.HasKey(Preferences.scorekey + index))
 			{
 				hasScores = false;
 			}
@@ -83,23 +83,23 @@ public class Preferences : MonoBehaviour
 	{
 		if (this.fxEnabled)
 		{
-			PlayerPrefs.SetInt("fxenabled", 1);
+			PlayerPrefs.SetInt(Preferences.fxkey, 1);
 		}
 		else
 		{
-			PlayerPrefs.SetInt("fxenabled", 0);
+			PlayerPrefs.SetInt(Preferences.fxkey, 0);
 		}
 		if (this.musicEnabled)
 		{
-			PlayerPrefs.SetInt("musicenabled", 1);
+			PlayerPrefs.SetInt(Preferences.musickey, 1);
 		}
 		else
 		{
-			PlayerPrefs.SetInt("musicenabled", 0);
+			PlayerPrefs.SetInt(Preferences.musickey, 0);
 		}
 		for (int i = 0; i < this.score.Length; i++)
 		{
-			PlayerPrefs.SetInt("score_" + i, this.score[i]);
+			PlayerPrefs.SetInt(Preferences.scorekey + i, this.score[i]);
 		}
 	}
 
