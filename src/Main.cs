@@ -45,14 +45,13 @@ public class Main : MonoBehaviour
 		// -1 keeps the screen from dimming while playing with tilt, when the screen may go
 		// untouched for long.
 		Screen.sleepTimeout = -1;
-		RuntimePlatform platform = Application.platform;
-		if (platform == RuntimePlatform.Android)
+		if (Application.platform == RuntimePlatform.Android)
 		{
 			// Android gets a larger orthographic size, so it shows more of the scene than iPhone
 			// and other platforms at 10.
 			Camera.main.orthographicSize = 12f;
 		}
-		else if (platform == RuntimePlatform.IPhonePlayer)
+		else if (Application.platform == RuntimePlatform.IPhonePlayer)
 		{
 			Camera.main.orthographicSize = 10f;
 		}

@@ -11,7 +11,7 @@ public class PreLoader : MonoBehaviour
 	private void Awake()
 	{
 		// One pixel of overdraw on each side so no screen edge shows around the banner.
-		this.banner.pixelInset = new Rect(-1f, -1f, (float)(Screen.width + 2), (float)(Screen.height + 2));
+		this.banner.pixelInset = new Rect(-1f, -1f, Screen.width + 2, Screen.height + 2);
 		this.timer = 0f;
 	}
 

@@ -68,7 +68,7 @@ public class Preferences : MonoBehaviour
 		int index = 0;
 		bool hasScores = true;
 		// Stops at the first missing score key.
-		while (index < this.score.Length && hasScores != false)
+		while (index < this.score.Length && hasScores)
 		{
 			if (!PlayerPrefs.HasKey(Preferences.scorekey + index))
 			{
