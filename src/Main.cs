@@ -42,9 +42,9 @@ public class Main : MonoBehaviour
 	private void Awake()
 	{
 		Main.instance = this;
-		// -1 keeps the screen from dimming while playing with tilt, when the screen may go
-		// untouched for long.
-		Screen.sleepTimeout = -1;
+		// NeverSleep keeps the screen from dimming while playing with tilt, when the screen may
+		// go untouched for long.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		if (Application.platform == RuntimePlatform.Android)
 		{
 			// Android gets a larger orthographic size, so it shows more of the scene than iPhone
