@@ -64,7 +64,7 @@ public class LevelManager : MonoBehaviour {
 	
 	private bool overClock;
 	
-	private List<Enemy> heremy;
+	private List<Enemy> cars;
 	
 	private List<PowerUp> coins;
 	
@@ -85,7 +85,7 @@ public class LevelManager : MonoBehaviour {
 		instance = this;
 		position = new Vector3(50.0f,0.0f,0.0f);
 		
-		heremy = new List<Enemy>();
+		cars = new List<Enemy>();
 		// Pre-builds four cars far off at x 50 so early waves reuse them instead of instantiating.
 		for(int x = 0; x < 4; x++){
 			randomenemy = Random.Range(0,enemys.Length);
@@ -98,7 +98,7 @@ public class LevelManager : MonoBehaviour {
 			}
 			lastenemy = randomenemy;
 			GameObject prefab = (GameObject)Instantiate(enemys[randomenemy], position, Quaternion.identity);
-			heremy.Add(prefab.GetComponent<Enemy>());
+			cars.Add(prefab.GetComponent<Enemy>());
 		}
 		index = 0;
 		coins = new List<PowerUp>();
@@ -291,9 +291,9 @@ public class LevelManager : MonoBehaviour {
 				index = 0;
 				// Reuses any idle car regardless of model; randomenemy only picks the model when a
 				// new one has to be built.
-				while(index < heremy.Count){
-					if(!heremy[index].isActive){
-						heremy[index].Activate(position, speed);
+				while(index < cars.Count){
+					if(!cars[index].isActive){
+						cars[index].Activate(position, speed);
 						hasCreated = true;
 						break;
 					}
@@ -301,9 +301,9 @@ public class LevelManager : MonoBehaviour {
 				}
 				if(!hasCreated){
 					GameObject prefab = (GameObject)Instantiate(enemys[randomenemy], position, Quaternion.identity);
-					heremy.Add(prefab.GetComponent<Enemy>());
-					index = heremy.Count - 1;
-					heremy[index].Activate(position, speed);
+					cars.Add(prefab.GetComponent<Enemy>());
+					index = cars.Count - 1;
+					cars[index].Activate(position, speed);
 				}
 				// The interval shrinks with coins: 0 gives 2.25 s, 50 gives about 1.97 s, 1000
 				// gives about 1.03 s, and it reaches 0 near 12,300 coins.
