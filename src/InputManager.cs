@@ -125,14 +125,11 @@ public class InputManager : MonoBehaviour {
 		return isOn;
 	}
 	
-	/// <summary>
-	/// Left keys report as "right" and right keys as "left"; callers rely on this mapping.
-	/// </summary>
-	public bool GetRightPressed () {
+	public bool GetLeftPressed () {
 		return (buttonLeftPressed || ALTbuttonLeftPressed);
 	}
 	
-	public bool GetLeftPressed () {
+	public bool GetRightPressed () {
 		return (buttonRightPressed || ALTbuttonRightPressed);
 	}
 	

@@ -64,11 +64,11 @@ public class Player : MonoBehaviour
 			{
 				this.linearVector.x = this.torqueAcceleration * InputManager.Instance.GetAccelerometer() * Time.deltaTime;
 			}
-			else if (InputManager.Instance.GetLeftPressed())
+			else if (InputManager.Instance.GetRightPressed())
 			{
 				this.linearVector.x += this.torqueAcceleration * Time.deltaTime;
 			}
-			else if (InputManager.Instance.GetRightPressed())
+			else if (InputManager.Instance.GetLeftPressed())
 			{
 				this.linearVector.x -= this.torqueAcceleration * Time.deltaTime;
 			}
