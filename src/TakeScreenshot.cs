@@ -9,19 +9,19 @@ public class TakeScreenshot : MonoBehaviour
 	{
 		if (Input.GetKeyDown("f9"))
 		{
-			string text;
+			string fileName;
 			// Counts up to the first file name not yet taken, so earlier screenshots are never
 			// overwritten.
 			for (;;)
 			{
 				this.screenshotCount++;
-				text = "screenshot" + this.screenshotCount + ".png";
-				if (!File.Exists(text))
+				fileName = "screenshot" + this.screenshotCount + ".png";
+				if (!File.Exists(fileName))
 				{
 					break;
 				}
 			}
-			Application.CaptureScreenshot(text);
+			Application.CaptureScreenshot(fileName);
 		}
 	}
 }
